@@ -61,8 +61,6 @@ public class SpillzServer : Server
 	{
 		base.RegisterServerObjects ();
 
-		ServerObjectDocument serverObjectHandler = new ServerObjectDocument();
-
 		// Each key must equal the server's type name for the factory to build that class.
 		ServerObjectFactory.RegisterType<SpillzGameSettings>("game");
 		ServerObjectFactory.RegisterType<AdventureProgress>("spillz_player_adventure_progress");

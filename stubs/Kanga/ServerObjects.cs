@@ -15,10 +15,6 @@ namespace KangaObjects
 		public string id;
 	}
 
-	public class ServerObjectDocument
-	{
-	}
-
 	public class PushNotificationInfo
 	{
 		public long timeInMilliSeconds;

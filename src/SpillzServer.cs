@@ -26,9 +26,9 @@ public class SpillzServer : Server
 		return (AuthDetails != null);
 	}
 
-	public void CancelRequestById(string request)
+	public void CancelRequestById(string requestId)
 	{
-		UnqueueRequest(request);
+		UnqueueRequest(requestId);
 	}
 
 	#endregion
